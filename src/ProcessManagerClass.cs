@@ -26,7 +26,7 @@ public class  ProcessManagerClass
             pc._processManager = this;
             FProcessList.Add(pc);
         }
-        else throw new WaterSim_Exception(15 + name + ' ' + pt.ToString());
+        else throw new WaterSim_Exception(WS_Strings.Get(15) + name + ' ' + pt.ToString());
     }
 
     public void AddProcess(ProcessClass pc)
@@ -38,7 +38,7 @@ public class  ProcessManagerClass
             pc._processManager = this;
             FProcessList.Add(pc);
         }
-        else throw new WaterSim_Exception(15 + pc.ProcessName + ' ' + pc.TypeOfProcess.ToString());
+        else throw new WaterSim_Exception(WS_Strings.Get(15) + pc.ProcessName + ' ' + pc.TypeOfProcess.ToString());
     }
 
 
