@@ -3,6 +3,22 @@ using System;
 namespace WaterSimDRALARIA
 {
     /// <summary>
+    /// When a process runs: ptPre before a model year, ptPost after it.
+    /// </summary>
+    public enum ProcessType
+    {
+        ptUnknown,
+        ptPre,
+        ptPost
+    }
+
+    /// <summary>
+    /// A process hook, called with the year, the WaterSim and the hook's type; false means it
+    /// failed.
+    /// </summary>
+    public delegate bool ProcessMethod(int year, WaterSim WSim, ProcessType pt);
+
+    /// <summary>
     /// Wraps a process method registered with a ProcessManagerClass. Disposing it unregisters it
     /// from that manager.
     /// </summary>
