@@ -139,6 +139,7 @@ namespace WaterSimDRALARIA
                 }
             }
                                       
+            line1[1] = space + space + space; // blank second line unless Use2ndLine fills it
             if (Use2ndLine)
             {
                 line1[1] = scenario + year + provider;
