@@ -106,11 +106,11 @@ namespace WaterSimDRALARIA
             {
                 // Cuts to columnSize - 1 so PadLeft still leaves a leading blank as a separator.
                 // For example, columnSize 6 turns "Provider" into " Provi".
-                if (provider.Length > columnSize)
+                if (provider.Length > columnSize - 1)
                     provider = provider.Substring(0, columnSize-1);
-                if (year.Length > columnSize)
+                if (year.Length > columnSize - 1)
                     year = year.Substring(0, columnSize - 1);
-                if (scenario.Length > columnSize)
+                if (scenario.Length > columnSize - 1)
                     scenario = scenario.Substring(0, columnSize - 1);
             }
 

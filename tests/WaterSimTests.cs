@@ -196,6 +196,8 @@ public class WaterSimTests
         Assert.Equal("        GPCD", split[1].Substring(108, 12));
         Assert.Equal("       Input", split[2].Substring(108, 12));
         Assert.Equal(" Simulation ", whole[0].Substring(72, 12));
+        // A label as long as the column is cut as in the data rows, keeping a separating blank.
+        Assert.Equal(" Scenari    Year Provide", ReportClass.FullHeader(ws, 8, false, false)[0].Substring(0, 24));
     }
 
     [Fact]
