@@ -44,28 +44,22 @@ public class  ProcessManagerClass
 
     public bool inList(ProcessMethod pm, ProcessType pt)
     {
-        bool found = false;
-        found = FProcessList.Exists(delegate(ProcessClass pc)
+        return FProcessList.Exists(delegate(ProcessClass pc)
         {
             return (pc.ProcessHandler == pm & pc.TypeOfProcess == pt);
         });
-        return found;
     }
 
     public bool inList(ProcessClass pc)
     {
-        bool found = false;
-        found = FProcessList.Exists(delegate(ProcessClass lpc)
+        return FProcessList.Exists(delegate(ProcessClass lpc)
         { return lpc==pc; });
-        return found;
     }
 
     public ProcessClass GetProcess(ProcessMethod pm, ProcessType pt)
     {
-        ProcessClass desiredProcess = null;
-        desiredProcess = FProcessList.Find(delegate(ProcessClass pc)
+        return FProcessList.Find(delegate(ProcessClass pc)
         { return (pc.ProcessHandler == pm & pc.TypeOfProcess == pt); });
-        return desiredProcess;
     }
 
     public bool DeleteProcess(ProcessClass pc)
@@ -91,15 +85,13 @@ public class  ProcessManagerClass
     internal bool EvokeProcesses(ProcessType pt, int year)
     {
         bool result = true;
-        bool tempresult = true;
         foreach (ProcessClass pc in FProcessList)
         {
             if (pc.TypeOfProcess == pt)
             {
                 try
                 {
-                    tempresult = pc.ProcessHandler(year, FWSim, pt);
-                    if (!tempresult) 
+                    if (!pc.ProcessHandler(year, FWSim, pt)) 
                     {
                         // A hook that returns false without throwing is recorded with an empty
                         // message.
