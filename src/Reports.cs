@@ -93,7 +93,6 @@ namespace WaterSimDRALARIA
         {
             // Builds three header lines: the fixed Year, Scenario and Provider columns, followed
             // by every parameter group.
-            ReportHeader result = new ReportHeader();
             ReportHeader line1 = new ReportHeader();
 
 
@@ -157,8 +156,7 @@ namespace WaterSimDRALARIA
             ParamHeader(ref line1, false, WSim, columnSize, UseTabs, Use2ndLine, WSim.ParamManager.BaseInputs());
             ParamHeader(ref line1, false, WSim, columnSize, UseTabs, Use2ndLine, WSim.ParamManager.ProviderInputs());
 
-            result = line1;
-            return result;
+            return line1;
         }
 
         /// <summary>Generate a string for a data set: [Year][Scenario][Provider],[ baseOutputs], [proOutput. ... [baseInput] ... [proInput]]</summary>
@@ -171,14 +169,14 @@ namespace WaterSimDRALARIA
             int r;
             string ln = "";
             string brk = "";
-            int[,] o;
-            int[,] i;
+            int[,] outputValues;
+            int[,] inputValues;
             string s = "";
             string outputString = "";
             string inputString = "";
-            // Second dimension of o and i. Every ProviderClass.index value must be below d, or the
-            // writes into o and i throw IndexOutOfRangeException.
-            const int d = 33;
+            // Second dimension of outputValues and inputValues. Every ProviderClass.index value must
+            // be below d, or the writes into them throw IndexOutOfRangeException.
+            const int d = ProviderClass.NumberOfProviders;
             ProviderStringArray result = new ProviderStringArray("");
 
             // Only tab-separated rows end with a line break. Fixed-width rows are returned without
@@ -216,9 +214,9 @@ namespace WaterSimDRALARIA
 
             ProviderIntArray arr = new ProviderIntArray(0);
             n = WSim.ParamManager.NumberOfParameters(modelParamtype.mptOutputProvider);
-            o = new int[n, d];
-            // Row r of o follows the order in which ModelParameters yields provider outputs. The
-            // same order drives the header.
+            outputValues = new int[n, d];
+            // Row r of outputValues follows the order in which ModelParameters yields provider
+            // outputs. The same order drives the header.
             r = 0;
             foreach (eModelParam l in WSim.ParamManager.ModelParameters())
             {
@@ -228,14 +226,14 @@ namespace WaterSimDRALARIA
                     arr.Values = mp.GetIntArray();
                     foreach (eProvider eP in ProviderClass.providers())
                     {
-                        o[r, ProviderClass.index(eP)] = arr.Values[ProviderClass.index(eP)];
+                        outputValues[r, ProviderClass.index(eP)] = arr.Values[ProviderClass.index(eP)];
                     }
                     r = r + 1;
                 }
             }
 
             ni = WSim.ParamManager.NumberOfParameters(modelParamtype.mptInputProvider);
-            i = new int[ni, d];
+            inputValues = new int[ni, d];
             r = 0;
             foreach (eModelParam l in WSim.ParamManager.ModelParameters())
             {
@@ -245,13 +243,13 @@ namespace WaterSimDRALARIA
                     arr.Values = mp.GetIntArray();
                     foreach (eProvider eP in ProviderClass.providers())
                     {
-                        i[r, ProviderClass.index(eP)] = arr.Values[ProviderClass.index(eP)];
+                        inputValues[r, ProviderClass.index(eP)] = arr.Values[ProviderClass.index(eP)];
                     }
                     r = r + 1;
                 }
             }
 
-            foreach (eProvider eExt in ProviderClass.providers())
+            foreach (eProvider eP in ProviderClass.providers())
             {
                 string ss = "";
                 string si = "";
@@ -259,21 +257,21 @@ namespace WaterSimDRALARIA
                 while (m < n)
                 {
                     if (UseTabs)
-                        ss = ss + " \t" + o[m, ProviderClass.index(eExt)].ToString();
+                        ss = ss + " \t" + outputValues[m, ProviderClass.index(eP)].ToString();
                     else
-                        ss = ss + o[m, ProviderClass.index(eExt)].ToString().PadLeft(columnSize, ' ');
+                        ss = ss + outputValues[m, ProviderClass.index(eP)].ToString().PadLeft(columnSize, ' ');
                     m = m + 1;
                 }
                 m = 0;
                 while (m < ni)
                 {
                     if (UseTabs)
-                        si = si + " \t" + i[m, ProviderClass.index(eExt)].ToString();
-                    else si = si + i[m, ProviderClass.index(eExt)].ToString().PadLeft(columnSize, ' ');
+                        si = si + " \t" + inputValues[m, ProviderClass.index(eP)].ToString();
+                    else si = si + inputValues[m, ProviderClass.index(eP)].ToString().PadLeft(columnSize, ' ');
                     m = m + 1;
                 }
 
-                ln = ProviderClass.Label(eExt);
+                ln = ProviderClass.Label(eP);
                 // Same columnSize - 1 cut as the header columns, so the padded label keeps a
                 // separating blank. A columnSize of 0 leaves the label whole.
                 if (columnSize > 0 && ln.Length > (columnSize - 1))
@@ -283,7 +281,7 @@ namespace WaterSimDRALARIA
                 else
                     ln = ScenarioName.PadLeft(columnSize, ' ') + year.ToString().PadLeft(columnSize, ' ') + ln.PadLeft(columnSize, ' ');
                 // Field order must match the parameter order in FullHeader.
-                result.Values[ProviderClass.index(eExt)] = ln + outputString + ss + inputString + si + brk;
+                result.Values[ProviderClass.index(eP)] = ln + outputString + ss + inputString + si + brk;
             }
             return result.Values;
         }
