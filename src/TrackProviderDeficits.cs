@@ -21,8 +21,7 @@ public class TrackProviderDeficits : ProcessClass
     {
         if (pt == ProcessType.ptPost)
         {
-            ProviderIntArray deficits = new ProviderIntArray();
-            deficits = WSim.Demand_Deficit.getvalues();
+            ProviderIntArray deficits = WSim.Demand_Deficit.getvalues();
             // look at the deficits for each provider
             foreach (eProvider efp in ProviderClass.providers())
             {
