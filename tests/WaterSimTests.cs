@@ -4,7 +4,7 @@ using WaterSimDRALARIA;
 using Xunit;
 
 /// <summary>
-/// One test for each job of shared/JOBS.md, through WaterSim as a caller runs it.
+/// Runs the library as a caller does: a WaterSim, its process hooks and its report.
 /// </summary>
 public class WaterSimTests
 {
@@ -36,7 +36,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job1_RunsEachYearFromTheInputs()
+    public void RunsEachYearFromTheInputs()
     {
         WaterSim ws = NewSim();
         ws.Simulation_Start();
@@ -58,7 +58,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job2_HooksRunInOrderAroundTheModelYear()
+    public void HooksRunInOrderAroundTheModelYear()
     {
         WaterSim ws = NewSim();
         List<string> log = new List<string>();
@@ -91,7 +91,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job3_HookErrorsAreRecordedUntilTheNextStart()
+    public void HookErrorsAreRecordedUntilTheNextStart()
     {
         WaterSim ws = NewSim();
         ProcessManagerClass pm = ws.ProcessManager;
@@ -118,7 +118,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job4_LookUpAndRemoveHooks()
+    public void LookUpAndRemoveHooks()
     {
         WaterSim ws = NewSim();
         ProcessManagerClass pm = ws.ProcessManager;
@@ -148,7 +148,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job5_TrackProviderDeficits()
+    public void TrackProviderDeficitsCountsAndTotalsDeficitYears()
     {
         WaterSim ws = NewSim();
         Param(ws, eModelParam.Water_Supply).SetInt(5000);
@@ -169,7 +169,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job6_HeaderColumnsStandOverTheDataColumns()
+    public void HeaderColumnsStandOverTheDataColumns()
     {
         WaterSim ws = NewSim();
         ws.Simulation_Start();
@@ -201,7 +201,7 @@ public class WaterSimTests
     }
 
     [Fact]
-    public void Job7_OneRowPerProviderInTheHeaderOrder()
+    public void OneRowPerProviderInTheHeaderOrder()
     {
         WaterSim ws = NewSim();
         SetProvider(ws, eModelParam.Water_Supply, eProvider.Provider_2, 3000);
